@@ -81,11 +81,11 @@ namespace Zenvatro.FileManger
             switch (origin)
             {
                 case SeekOrigin.Begin:
-                    return _base.Seek(_begin + offset, SeekOrigin.Begin) - _begin;
+                    return (_position = _base.Seek(_begin + offset, SeekOrigin.Begin)) - _begin;
                 case SeekOrigin.Current:
-                    return _base.Seek(_position + offset, SeekOrigin.Begin) - _begin;
+                    return (_position = _base.Seek(_position + offset, SeekOrigin.Begin)) - _begin;
                 case SeekOrigin.End:
-                    return _base.Seek(_begin + _length + offset, SeekOrigin.Begin) - _begin;
+                    return (_position = _base.Seek(_begin + _length + offset, SeekOrigin.Begin)) - _begin;
                 default:
                     throw new ArgumentException("引数の値が無効です。", "origin");
             }
@@ -119,12 +119,15 @@ namespace Zenvatro.FileManger
             {
                 return -1;
             }
-            return _base.ReadByte();
+            int value = _base.ReadByte();
+            if (value != -1) { _position++; }
+            return value;
         }
 
         public override void WriteByte(byte value)
         {
             _base.WriteByte(value);
+            _position++;
             if (_base.Position > _begin + _length)
             {
                 _length = _base.Position - _begin;
