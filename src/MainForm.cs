@@ -26,6 +26,7 @@ namespace SelfDecombine
             }
             if (succeeded)
             {
+                nameLabel.Text = BgmPath;
                 await Extensions.BGMDeflostAnsyc(new MemoryStream(Resources.bgm_zenvatro1), new MemoryStream(Resources.bgm_zenvatro2), BgmPath, SetMaximum, value => SetProgress(value, BgmPath));
             }
             Close();
