@@ -23,7 +23,7 @@ namespace Zenvatro.FileManger
                 }
                 foreach (SplitItem item in source.Where(item => item.IsFile))
                 {
-                    using (var outStream = File.OpenWrite(ResolvePath(item.InnerPath)))
+                    using (var outStream = File.Create(ResolvePath(item.InnerPath)))
                     {
                         using (var InStream = item.GetStream())
                         {

@@ -38,6 +38,7 @@ namespace SelfDecombine.Tests
                 {
                     int max = 0;
                     var names = new List<string>();
+                    File.WriteAllText("b.txt", "old content"); // 元より短いファイルで上書きする
                     Assert.True(Combiner.Decombine(source, m => max = m, (i, name) => names.Add(name)));
 
                     Assert.Equal(4, max);
