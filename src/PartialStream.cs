@@ -91,13 +91,13 @@ namespace Zenvatro.FileManger
             }
         }
 
-        /// <summary>Sets the length of this partial stream.</summary>
+        /// <summary>ストリームの長さを設定します。</summary>
         public override void SetLength(long value)
         {
             _length = value;
         }
 
-        /// <summary>Reads a sequence of bytes from the base stream.</summary>
+        /// <summary>基になるストリームからバイト シーケンスを読み取ります。</summary>
         public override int Read(byte[] buffer, int offset, int count)
         {
             int read = _base.Read(buffer, offset, _base.Position + count < _begin + _length ? count : (int)(_begin + _length - _base.Position));
@@ -105,7 +105,7 @@ namespace Zenvatro.FileManger
             return read;
         }
 
-        /// <summary>Writes a sequence of bytes to the base stream.</summary>
+        /// <summary>基になるストリームにバイト シーケンスを書き込みます。</summary>
         public override void Write(byte[] buffer, int offset, int count)
         {
             int write = _base.Position + count < _begin + _length ? count : (int)(_begin + _length - _base.Position);
