@@ -87,30 +87,30 @@ namespace Zenvatro.FileManger
             if (BaseStream == null) { throw new ArgumentNullException("BaseStream", "BaseStreamにnullを指定することはできません。"); }
             BaseStream.Seek(0, SeekOrigin.Begin);
             _stream = BaseStream;
-            BinaryReader _read = new BinaryReader(_stream);
-            if (_read.ReadInt32() != 0x6375796D) { throw new ArgumentException("不正なファイルフォーマットのストリームが指定されました。", "BaseStream"); }
-            _length = _read.ReadInt32();
+            BinaryReader reader = new BinaryReader(_stream);
+            if (reader.ReadInt32() != 0x6375796D) { throw new ArgumentException("不正なファイルフォーマットのストリームが指定されました。", "BaseStream"); }
+            _length = reader.ReadInt32();
             if (_length < 0) { throw new ArgumentException("不正なファイルフォーマットのストリームが指定されました。", "BaseStream"); }
-            string[] name = new string[_length];
-            int[] lengs = new int[_length];
+            string[] names = new string[_length];
+            int[] lengths = new int[_length];
             _data = new SplitItem[_length];
             int i;
             for (i = 0; i < _length; i++)
             {
-                lengs[i] = _read.ReadInt32();
-                name[i] = ReadString(_read);
+                lengths[i] = reader.ReadInt32();
+                names[i] = ReadString(reader);
             }
             long pos = _stream.Position;
             string path = ".";
             for (int j = 0; j < _length; j++)
             {
-                _data[j] = new SplitItem(name[j], path + "/" + name[j], _stream, pos, lengs[j], j);
-                if (lengs[j] == 0)
+                _data[j] = new SplitItem(names[j], path + "/" + names[j], _stream, pos, lengths[j], j);
+                if (lengths[j] == 0)
                 {
-                    if (name[j] != "") { path += "/" + name[j]; }
-                    else { path = path.Remove(path.LastIndexOfAny(new[] { '/' })); }
+                    if (names[j] != "") { path += "/" + names[j]; }
+                    else { path = path.Remove(path.LastIndexOf('/')); }
                 }
-                pos += lengs[j];
+                pos += lengths[j];
             }
 
             _auto = DisposeTogether;
@@ -148,11 +148,11 @@ namespace Zenvatro.FileManger
         }
 
 
-        private static string ReadString(BinaryReader _read)
+        private static string ReadString(BinaryReader reader)
         {
-            int length = _read.ReadByte();
+            int length = reader.ReadByte();
             char[] chars = new char[length];
-            for (int i = 0; i < length; i++) { chars[i] = (char)_read.ReadInt16(); }
+            for (int i = 0; i < length; i++) { chars[i] = (char)reader.ReadInt16(); }
             return new string(chars);
         }
 
