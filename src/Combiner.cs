@@ -25,9 +25,9 @@ namespace Zenvatro.FileManger
                 {
                     using (var outStream = File.Create(ResolvePath(item.InnerPath)))
                     {
-                        using (var InStream = item.GetStream())
+                        using (var inStream = item.GetStream())
                         {
-                            InStream.CopyTo(outStream);
+                            inStream.CopyTo(outStream);
                         }
                     }
                     progress(++num,item.Name);

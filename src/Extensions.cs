@@ -59,11 +59,11 @@ namespace Zenvatro.Extension
             return new Iterator<byte>(action =>
             {
                 byte[] val = new byte[2];
-                byte _index = 1;
+                byte index = 1;
                 iStr(i => {
-                    _index ^= 1;
-                    val[_index] += i;
-                    action(val[_index]);
+                    index ^= 1;
+                    val[index] += i;
+                    action(val[index]);
                 });
             });
         }
